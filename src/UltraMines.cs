@@ -40,9 +40,6 @@ public class UltraMines : BaseUnityPlugin
         // WaitForCompletion blocks until the prefab has loaded, so LandMine is set before any
         // drop.
         LandMine = Addressables.LoadAssetAsync<GameObject>("Assets/Prefabs/Attacks and Projectiles/Landmine.prefab").WaitForCompletion();
-        // Awake already started a SpawnLoop, so two loops run side by side and mode 0 drops mines
-        // from both.
-        StartCoroutine(SpawnLoop());
     }
     void Update()
     {
