@@ -89,6 +89,7 @@ public static class Engine
         Components.Clear();
         Starting.Clear();
         waiting.Clear();
+        Input.held = [];
     }
 
     // One frame with these keys held: Start once, Update, then the coroutines that are due.
