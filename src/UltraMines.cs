@@ -135,6 +135,8 @@ public class UltraMines : BaseUnityPlugin
     {
         // The position is taken from a fresh Find, but the direction comes from the cached Player.
         // With BehindDistance 1.4 and the player facing +Z, the mine lands 1.4 units toward -Z.
+        if (Player == null)
+            return;
         Instantiate(LandMine, GameObject.Find("Player").transform.position - Player.transform.forward * BehindDistance, Quaternion.identity);
     }
     void ClearMsg()

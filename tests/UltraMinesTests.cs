@@ -104,9 +104,10 @@ public class UltraMinesTests
     public void APluginLoadedBeforeThePlayerFindsItOnceItIsThere()
     {
         Load(playerFirst: false);
-        Frames(1);
+        Press("/");
+        Frames(120, KeyCode.P);
         new GameObject("Player");
-        Frames(1, KeyCode.P);
+        Frames(60);
         Assert.Equal(behind, Newest);
     }
 }
