@@ -34,8 +34,7 @@ public class UltraMines : BaseUnityPlugin
 
     public void Start()
     {
-        var Harmony = new Harmony(pluginGuid);
-        Harmony.PatchAll();
+        new Harmony(pluginGuid).PatchAll();
 
         // WaitForCompletion blocks until the prefab has loaded, so LandMine is set before any
         // drop.
