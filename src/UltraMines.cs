@@ -26,7 +26,7 @@ public class UltraMines : BaseUnityPlugin
 
     public void Awake()
     {
-        Logger.LogInfo($"Hello World!");
+        Logger.LogInfo("Hello World!");
 
         StartCoroutine(SpawnLoop());
         Player = GameObject.Find("Player");
