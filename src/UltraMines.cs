@@ -132,10 +132,10 @@ public class UltraMines : BaseUnityPlugin
     }
     void SpawnMine()
     {
-        // The position is taken from a fresh Find, but the direction comes from the cached Player.
-        // With BehindDistance 1.4 and the player facing +Z, the mine lands 1.4 units toward -Z.
         if (Player == null)
             return;
+        // The position is taken from a fresh Find, but the direction comes from the cached Player.
+        // With BehindDistance 1.4 and the player facing +Z, the mine lands 1.4 units toward -Z.
         Instantiate(LandMine, GameObject.Find("Player").transform.position - Player.transform.forward * BehindDistance, Quaternion.identity);
     }
     void ClearMsg()
